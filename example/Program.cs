@@ -1,0 +1,78 @@
+using System;
+using System.Linq;
+using UnityEngine;
+
+/// <summary>
+/// The start: registers the scenes, starts the one named by the first argument (main_menu2 when none),
+/// seeds Random, then plays the commands read from standard input, one a line.
+/// </summary>
+public static class Program
+{
+	public static int Main(string[] args)
+	{
+		Scenes.Register();
+		EngineHost.Load(args.Length > 0 ? args[0] : "main_menu2");
+		EngineHost.Seed(1);
+		string line;
+		while (!EngineHost.Quit && (line = Console.ReadLine()) != null)
+		{
+			string[] w = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
+			if (w.Length == 0 || w[0].StartsWith("#")) continue;
+			Console.WriteLine("> " + line.Trim());
+			int n = w.Length > 2 ? int.Parse(w[2]) : 1;
+			switch (w[0])
+			{
+				case "wait":
+					Run(int.Parse(w[1]));
+					break;
+				case "click":
+					Drawn[] found = EngineHost.Drawn.Where(d => d.kind == "button" && d.name == w[1]).ToArray();
+					if (found.Length == 0) { Console.WriteLine("no button " + w[1] + " on the screen"); break; }
+					Rect r = found[0].rect;
+					EngineHost.Click = new Vector2(r.x + r.width / 2, r.y + r.height / 2);
+					Run(1);
+					break;
+				case "hold":
+					foreach (string k in w[1].Split('+')) EngineHost.Keys.Add(Enum.Parse<KeyCode>(k));
+					Run(n);
+					EngineHost.Keys.Clear();
+					break;
+				case "press":
+					EngineHost.Keys.Add(Enum.Parse<KeyCode>(w[1]));
+					Run(1);
+					EngineHost.Keys.Clear();
+					Run(1);
+					break;
+				case "touch":
+					GUITexture t = EngineHost.Find(w[1]).GetComponent<GUITexture>();
+					Vector3 p = t.transform.position;
+					Vector2 at = new Vector2(p.x * Screen.width + t.pixelInset.x + t.pixelInset.width / 2, p.y * Screen.height + t.pixelInset.y + t.pixelInset.height / 2);
+					for (int i = 0; i < n && !EngineHost.Quit; i++)
+					{
+						EngineHost.Touches.Clear();
+						EngineHost.Touches.Add(new Touch { position = at, phase = i == 0 ? TouchPhase.Began : TouchPhase.Stationary });
+						EngineHost.Frame();
+					}
+					EngineHost.Touches.Clear();
+					break;
+				case "tilt":
+					EngineHost.Tilt = float.Parse(w[1], System.Globalization.CultureInfo.InvariantCulture);
+					Run(n);
+					EngineHost.Tilt = 0;
+					break;
+				case "screen":
+					foreach (Drawn d in EngineHost.Drawn) Console.WriteLine("  " + d);
+					break;
+				default:
+					Console.WriteLine("unknown command " + w[0]);
+					break;
+			}
+		}
+		return 0;
+	}
+
+	static void Run(int frames)
+	{
+		for (int i = 0; i < frames && !EngineHost.Quit; i++) EngineHost.Frame();
+	}
+}
