@@ -12,6 +12,7 @@ public class ingame_music : MonoBehaviour
 	
 	void Start () 
 	{
+		audio.mute=GameManager.isMusicMute;
 		audio.Play();		
 	}
 }

@@ -28,7 +28,7 @@ public class location_selection : MonoBehaviour {
 		
 		if(GUI.Button(new Rect(200,0f+300,150,100), "Desert"))
 		{
-			track_selected=1;
+			main_menu_car.location_selected=1;
 			Application.LoadLevel("level");
 		}
 	}

@@ -165,6 +165,8 @@ public class main_menu_car : MonoBehaviour
 			isSoundMute=false;
 			sound_btn.normal=sound_btn.focused;
 		}
+		GameManager.isSoundMute=isSoundMute;
+		GameManager.isMusicMute=isMusicMute;
 		
 			
 		// GetInt returns 0 when nothing is saved, so 0 is treated as unset and mode 1 is written

@@ -27,6 +27,7 @@ public class play_audio : MonoBehaviour
 	void Start ()			
 	{
 			player=GameObject.FindGameObjectWithTag("Player").transform; 
+			audio.mute=GameManager.isSoundMute;
 	}
 	
 	void Update () 

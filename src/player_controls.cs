@@ -223,12 +223,10 @@ public class player_controls : MonoBehaviour {
             return;
         }
 
-        missile_time += Time.deltaTime;
-		
 		if (flag_missile_fired == true)
         {
-			// While no rocket is in flight, the cooldown gains a second deltaTime per frame. A
-			// live rocket holds it at 0, so the 10 s count starts once the rocket is gone.
+			// At normal time scale with no rocket in flight, the cooldown gains deltaTime each
+			// frame. A live rocket holds it at 0, so the 10 s count starts once the rocket is gone.
 			if ((Time.timeScale == 1f) && (rocket.rocket_exist == false))
             {
 				missile_time += Time.deltaTime;

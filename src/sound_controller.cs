@@ -16,6 +16,7 @@ public class sound_controller : MonoBehaviour
 		player=GameObject.FindGameObjectWithTag("Player");		
 		player_script=player.GetComponent<player_controls>();
 		audio_player=gameObject.GetComponent("AudioSource") as AudioSource;
+		audio_player.mute=GameManager.isSoundMute;
 	}
 	
 
@@ -27,14 +28,14 @@ public class sound_controller : MonoBehaviour
 		if(speed<40)
 		{
 			pitch_threshold=0.9f;
-			// On any gear change, shifting down included, the pitch resets to a fixed start and
-			// the gear-up sound plays. Camera.main must have a play_gear_up receiver.
+			// On a gear change the pitch resets to a fixed start and the gear-down sound plays
+			// when the new gear is lower, else gear-up. Camera.main must have both receivers.
 			if(current_gear!=1)
 			{
 				current_gear=1;
 				audio_player.pitch=0.4f;
 				audio_player.volume=0.1f;
-				Camera.main.SendMessage("play_gear_up");
+				Camera.main.SendMessage("play_gear_down");
 			}
 			// Pitch closes 4% of the gap to the target each frame, so how fast it rises depends on
 			// frame rate.
@@ -46,10 +47,10 @@ public class sound_controller : MonoBehaviour
 			pitch_threshold=1.1f;
 			if(current_gear!=2)
 			{
+				Camera.main.SendMessage(current_gear>2?"play_gear_down":"play_gear_up");
 				current_gear=2;
 				audio_player.pitch=0.6f;
 				audio_player.volume=0.2f;
-				Camera.main.SendMessage("play_gear_up");
 			}
 			audio_player.pitch=Mathf.Lerp(audio_player.pitch,pitch_threshold,0.03f);
 			
@@ -61,9 +62,9 @@ public class sound_controller : MonoBehaviour
 			{
 				// Gears 3 and 4 do not set volume, so they keep the volume left by the previous
 				// gear.
+				Camera.main.SendMessage(current_gear>3?"play_gear_down":"play_gear_up");
 				current_gear=3;	
 				audio_player.pitch=0.75f;
-				Camera.main.SendMessage("play_gear_up");
 			}
 			audio_player.pitch=Mathf.Lerp(audio_player.pitch,pitch_threshold,0.03f);
 			
