@@ -4,7 +4,8 @@ using UnityEngine;
 
 /// <summary>
 /// The start: registers the scenes, starts the one named by the first argument (main_menu2 when none),
-/// seeds Random, then plays the commands read from standard input, one a line.
+/// seeds Random, then plays the commands read from standard input, one a line. It exits with 1 when a
+/// command could not be carried out.
 /// </summary>
 public static class Program
 {
@@ -13,6 +14,7 @@ public static class Program
 		Scenes.Register();
 		EngineHost.Load(args.Length > 0 ? args[0] : "main_menu2");
 		EngineHost.Seed(1);
+		int status = 0;
 		string line;
 		while (!EngineHost.Quit && (line = Console.ReadLine()) != null)
 		{
@@ -27,7 +29,7 @@ public static class Program
 					break;
 				case "click":
 					Drawn[] found = EngineHost.Drawn.Where(d => d.kind == "button" && d.name == w[1]).ToArray();
-					if (found.Length == 0) { Console.WriteLine("no button " + w[1] + " on the screen"); break; }
+					if (found.Length == 0) { Console.WriteLine("no button " + w[1] + " on the screen"); status = 1; break; }
 					Rect r = found[0].rect;
 					EngineHost.Click = new Vector2(r.x + r.width / 2, r.y + r.height / 2);
 					Run(1);
@@ -65,10 +67,11 @@ public static class Program
 					break;
 				default:
 					Console.WriteLine("unknown command " + w[0]);
+					status = 1;
 					break;
 			}
 		}
-		return 0;
+		return status;
 	}
 
 	static void Run(int frames)

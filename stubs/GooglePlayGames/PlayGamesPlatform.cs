@@ -29,12 +29,14 @@ namespace GooglePlayGames
 		public void ReportScore(long score, string board, Action<bool> callback)
 		{
 			if (signedIn && (!best.ContainsKey(board) || best[board] < score)) best[board] = score;
+			MonoBehaviour.print("play games: score " + score + " to " + board + (signedIn ? "" : " refused"));
 			callback(signedIn);
 		}
 
 		public void ReportProgress(string achievementID, double progress, Action<bool> callback)
 		{
 			if (signedIn && progress >= 100 && !unlocked.Contains(achievementID)) unlocked.Add(achievementID);
+			MonoBehaviour.print("play games: achievement " + achievementID + (signedIn ? " unlocked" : " refused"));
 			callback(signedIn);
 		}
 
