@@ -24,7 +24,6 @@ public class MenuTests
 	{
 		Play.Start("main_menu2");
 		Play.Click("play_btn");
-		Play.Frames(1);
 		Assert.True(Play.Shows("button", "desert"));
 		Assert.False(Play.Shows("button", "play_btn"));
 		Assert.Equal(2, Play.Logged("interstitial shown"));
@@ -34,10 +33,13 @@ public class MenuTests
 	public void M3_NightTrackIsBoughtThenOpensModes()
 	{
 		Play.Start("main_menu2");
-		PlayerPrefs.SetInt("user_cash", 2500);
+		PlayerPrefs.SetInt("user_cash", 2000);
 		Play.Click("play_btn");
-		Play.Frames(1);
 		Assert.True(Play.Shows("texture", "lock_tex") && Play.Shows("label", "2000"));
+		Play.Click("desert_night");
+		Assert.Equal(0, PlayerPrefs.GetInt("track_locked1"));
+		PlayerPrefs.SetInt("user_cash", 2500);
+		Play.Frames(1);
 		Play.Click("desert_night");
 		Assert.Equal(500, PlayerPrefs.GetInt("user_cash"));
 		Assert.Equal(1, PlayerPrefs.GetInt("track_locked1"));
@@ -46,7 +48,6 @@ public class MenuTests
 		Play.Frames(1);
 		Assert.True(Play.Shows("button", "one_way"));
 		Play.Click("back");
-		Play.Frames(1);
 		Assert.True(Play.Shows("button", "beach"));
 		Play.Click("beach");
 		Assert.Equal(2, main_menu_car.location_selected);
@@ -107,7 +108,6 @@ public class MenuTests
 		Assert.Equal(2, PlayerPrefs.GetInt("control_modes"));
 		Assert.True(Play.Shows("texture", "control_mode2"));
 		Play.Click("set_back");
-		Play.Frames(1);
 		Assert.True(Play.Shows("button", "play_btn"));
 	}
 
@@ -117,7 +117,6 @@ public class MenuTests
 		Play.Start("main_menu2");
 		Play.Click("quit_btn");
 		Play.Click("no");
-		Play.Frames(1);
 		Assert.False(Play.Shows("button", "yes"));
 		Play.Click("quit_btn");
 		Play.Click("yes");
@@ -129,13 +128,11 @@ public class MenuTests
 	{
 		Play.Start("main_menu2");
 		Play.Click("info_btn");
-		Play.Frames(1);
 		Assert.True(Play.Shows("texture", "info"));
 		Play.Hold(KeyCode.Escape, 2);
 		Assert.True(Play.Shows("button", "play_btn"));
 		Play.Click("info_btn");
 		Play.Click("back");
-		Play.Frames(1);
 		Assert.False(Play.Shows("texture", "info"));
 	}
 
@@ -192,7 +189,6 @@ public class MenuTests
 		main_menu_car.location_selected = 4;
 		Play.Start("location_selection");
 		Play.Click("Desert");
-		Play.Frames(1);
 		Assert.Equal("level", EngineHost.Scene);
 		Assert.True(Play.Obj("location1").activeSelf && !Play.Obj("location10").activeSelf);
 		Assert.Equal("road1", Play.Get<MeshRenderer>("road0").material.mainTexture.name);

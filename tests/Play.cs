@@ -30,6 +30,12 @@ static class Play
 		return Get<player_controls>("player");
 	}
 
+	public static void NoTraffic()
+	{
+		Get<enemy_spawner_controller>("car_AI_controller").enabled = false;
+		Get<enemy_spawner_reverse>("car_AI_controller").enabled = false;
+	}
+
 	public static void Frames(int n)
 	{
 		for (int i = 0; i < n; i++) EngineHost.Frame();
@@ -42,11 +48,12 @@ static class Play
 		EngineHost.Keys.Clear();
 	}
 
+	// Clicks in one frame; the next frame draws what the click opened.
 	public static void Click(string name)
 	{
 		Drawn b = EngineHost.Drawn.First(d => d.kind == "button" && d.name == name);
 		EngineHost.Click = new Vector2(b.rect.x + b.rect.width / 2, b.rect.y + b.rect.height / 2);
-		Frames(1);
+		Frames(2);
 	}
 
 	public static void Touch(string name, int n)

@@ -62,7 +62,8 @@ public class AdTests
 		Assert.Equal(1, Play.Logged("banner shown"));
 		Assert.Equal(1, Play.Logged("banner hidden"));
 		Assert.Equal(2, Play.Logged("interstitial shown"));
-		Assert.Equal(2, Play.Logged("ads: loaded INTERSTITIAL"));
+		int shown = EngineHost.Log.FindLastIndex(l => l.Contains("interstitial shown"));
+		Assert.Contains("ads: loaded INTERSTITIAL", EngineHost.Log[shown + 1]);
 	}
 
 	[Fact]
