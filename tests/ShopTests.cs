@@ -87,6 +87,7 @@ public class AdTests
 		PlayerPrefs.SetInt("ach_unlocked_8", 1);
 		ads.SendMessage("unlock_ach", 8);
 		Assert.Equal(1, PlayerPrefs.GetInt("ach_unlocked_8"));
+		PlayGamesPlatform.RefuseSignIn = false;
 		Social.localUser.Authenticate(ok => { });
 	}
 }
