@@ -49,10 +49,10 @@ public static class Scenes
 
 	static Rect[] Rects(int n)
 	{
-		return Enumerable.Range(cell, n).Select(i => new Rect(i % 8 * 160 + 5, i / 8 % 10 * 80 + 5, 150, 70)).ToArray().Also(() => cell += n);
+		Rect[] cells = Enumerable.Range(cell, n).Select(i => new Rect(i % 8 * 160 + 5, i / 8 * 80 + 5, 150, 70)).ToArray();
+		cell += n;
+		return cells;
 	}
-
-	static T Also<T>(this T value, System.Action then) { then(); return value; }
 
 	static Texture2D[] Textures(string name, int n)
 	{

@@ -204,11 +204,12 @@ public class RaceTests
 		GUITexture fire = Play.Get<GUITexture>("fire_btn");
 		Assert.True(Play.Shows("label", "1234") && Play.Shows("label", "x500") && Play.Shows("label", "0.00 km"));
 		Assert.Equal("fire_btn_red", fire.texture.name);
-		Play.Race().player_speed = 50;
+		player_controls p = Play.Race();
+		p.player_speed = 50;
 		Play.NoTraffic();
 		Play.Hold(KeyCode.Space, 1);
 		Play.Frames(120);
-		Assert.True(Play.Shows("label", "100 KmH") || EngineHost.Drawn.Any(d => d.name.EndsWith(" KmH") && d.name != "20 KmH"));
+		Assert.True(Play.Shows("label", (p.player_speed * 2).ToString("0") + " KmH") && p.player_speed > 45);
 		Assert.True(Play.Shows("label", "x499") && Play.Shows("label", "10s") && Play.Shows("texture", "hs_tray"));
 		Assert.Equal("fire_btn_green", Play.Get<GUITexture>("fire_btn").texture.name);
 	}
