@@ -21,18 +21,20 @@ public static class Program
 			string[] w = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
 			if (w.Length == 0 || w[0].StartsWith("#")) continue;
 			Console.WriteLine("> " + line.Trim());
-			int n = w.Length > 2 ? int.Parse(w[2]) : 1;
+			int n = w.Length > 2 && w[0] != "click" ? int.Parse(w[2]) : 1;
 			switch (w[0])
 			{
 				case "wait":
 					Run(int.Parse(w[1]));
 					break;
 				case "click":
-					Drawn[] found = EngineHost.Drawn.Where(d => d.kind == "button" && d.name == w[1]).ToArray();
-					if (found.Length == 0) { Console.WriteLine("no button " + w[1] + " on the screen"); status = 1; break; }
+					string name = line.Trim().Substring(6).Trim();
+					Drawn[] found = EngineHost.Drawn.Where(d => d.kind == "button" && d.name == name).ToArray();
+					if (found.Length == 0) { Console.WriteLine("no button " + name + " on the screen"); status = 1; break; }
 					Rect r = found[0].rect;
 					EngineHost.Click = new Vector2(r.x + r.width / 2, r.y + r.height / 2);
-					Run(1);
+					// The click's frame, then a frame that draws what it opened.
+					Run(2);
 					break;
 				case "hold":
 					foreach (string k in w[1].Split('+')) EngineHost.Keys.Add(Enum.Parse<KeyCode>(k));
