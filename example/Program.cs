@@ -29,35 +29,17 @@ public static class Program
 					break;
 				case "click":
 					string name = line.Trim().Substring(6).Trim();
-					Drawn[] found = EngineHost.Drawn.Where(d => d.kind == "button" && d.name == name).ToArray();
-					if (found.Length == 0) { Console.WriteLine("no button " + name + " on the screen"); status = 1; break; }
-					Rect r = found[0].rect;
-					EngineHost.Click = new Vector2(r.x + r.width / 2, r.y + r.height / 2);
-					// The click's frame, then a frame that draws what it opened.
-					Run(2);
+					if (!Click(name)) { Console.WriteLine("no button " + name + " on the screen"); status = 1; }
 					break;
 				case "hold":
-					foreach (string k in w[1].Split('+')) EngineHost.Keys.Add(Enum.Parse<KeyCode>(k));
-					Run(n);
-					EngineHost.Keys.Clear();
+					Hold(n, w[1].Split('+').Select(Enum.Parse<KeyCode>).ToArray());
 					break;
 				case "press":
-					EngineHost.Keys.Add(Enum.Parse<KeyCode>(w[1]));
-					Run(1);
-					EngineHost.Keys.Clear();
+					Hold(1, Enum.Parse<KeyCode>(w[1]));
 					Run(1);
 					break;
 				case "touch":
-					GUITexture t = EngineHost.Find(w[1]).GetComponent<GUITexture>();
-					Vector3 p = t.transform.position;
-					Vector2 at = new Vector2(p.x * Screen.width + t.pixelInset.x + t.pixelInset.width / 2, p.y * Screen.height + t.pixelInset.y + t.pixelInset.height / 2);
-					for (int i = 0; i < n && !EngineHost.Quit; i++)
-					{
-						EngineHost.Touches.Clear();
-						EngineHost.Touches.Add(new Touch { position = at, phase = i == 0 ? TouchPhase.Began : TouchPhase.Stationary });
-						EngineHost.Frame();
-					}
-					EngineHost.Touches.Clear();
+					Touch(w[1], n);
 					break;
 				case "tilt":
 					EngineHost.Tilt = float.Parse(w[1], System.Globalization.CultureInfo.InvariantCulture);
@@ -76,8 +58,42 @@ public static class Program
 		return status;
 	}
 
-	static void Run(int frames)
+	public static void Run(int frames)
 	{
 		for (int i = 0; i < frames && !EngineHost.Quit; i++) EngineHost.Frame();
+	}
+
+	/// <summary>Clicks, in one frame, the button drawn last frame named so, then runs a frame that draws what
+	/// it opened. False when no such button was drawn.</summary>
+	public static bool Click(string name)
+	{
+		Drawn[] found = EngineHost.Drawn.Where(d => d.kind == "button" && d.name == name).ToArray();
+		if (found.Length == 0) return false;
+		Rect r = found[0].rect;
+		EngineHost.Click = new Vector2(r.x + r.width / 2, r.y + r.height / 2);
+		Run(2);
+		return true;
+	}
+
+	public static void Hold(int frames, params KeyCode[] keys)
+	{
+		EngineHost.Keys.UnionWith(keys);
+		Run(frames);
+		EngineHost.Keys.Clear();
+	}
+
+	/// <summary>Touches the middle of the GUI texture on the object named so for a number of frames.</summary>
+	public static void Touch(string name, int frames)
+	{
+		GUITexture t = EngineHost.Find(name).GetComponent<GUITexture>();
+		Vector3 p = t.transform.position;
+		Vector2 at = new Vector2(p.x * Screen.width + t.pixelInset.x + t.pixelInset.width / 2, p.y * Screen.height + t.pixelInset.y + t.pixelInset.height / 2);
+		for (int i = 0; i < frames && !EngineHost.Quit; i++)
+		{
+			EngineHost.Touches.Clear();
+			EngineHost.Touches.Add(new Touch { position = at, phase = i == 0 ? TouchPhase.Began : TouchPhase.Stationary });
+			EngineHost.Frame();
+		}
+		EngineHost.Touches.Clear();
 	}
 }

@@ -36,38 +36,11 @@ static class Play
 		Get<enemy_spawner_reverse>("car_AI_controller").enabled = false;
 	}
 
-	public static void Frames(int n)
-	{
-		for (int i = 0; i < n; i++) EngineHost.Frame();
-	}
-
-	public static void Hold(KeyCode key, int n)
-	{
-		EngineHost.Keys.Add(key);
-		Frames(n);
-		EngineHost.Keys.Clear();
-	}
-
-	// Clicks in one frame; the next frame draws what the click opened.
-	public static void Click(string name)
-	{
-		Drawn b = EngineHost.Drawn.First(d => d.kind == "button" && d.name == name);
-		EngineHost.Click = new Vector2(b.rect.x + b.rect.width / 2, b.rect.y + b.rect.height / 2);
-		Frames(2);
-	}
-
-	public static void Touch(string name, int n)
-	{
-		GUITexture t = Get<GUITexture>(name);
-		Vector3 p = t.transform.position;
-		for (int i = 0; i < n; i++)
-		{
-			EngineHost.Touches.Clear();
-			EngineHost.Touches.Add(new Touch { position = new Vector2(p.x * Screen.width, p.y * Screen.height), phase = i == 0 ? TouchPhase.Began : TouchPhase.Stationary });
-			Frames(1);
-		}
-		EngineHost.Touches.Clear();
-	}
+	// The start's own commands.
+	public static void Frames(int n) { Program.Run(n); }
+	public static void Hold(KeyCode key, int n) { Program.Hold(n, key); }
+	public static void Click(string name) { Assert.True(Program.Click(name), "no button " + name); }
+	public static void Touch(string name, int n) { Program.Touch(name, n); }
 
 	public static bool Shows(string kind, string name) { return EngineHost.Drawn.Any(d => d.kind == kind && d.name == name); }
 	public static int Logged(string line) { return EngineHost.Log.Count(l => l.Contains(line)); }
