@@ -48,21 +48,20 @@ namespace UnityEngine
 		public static Matrix4x4 matrix = Matrix4x4.TRS(Vector3.zero, Quaternion.identity, new Vector3(1, 1, 1));
 		internal static List<Drawn> drawing = new List<Drawn>();
 
-		static void Draw(string kind, string name, Rect r)
+		static Rect Draw(string kind, string name, Rect r)
 		{
 			Vector3 t = matrix.translation, s = matrix.scale;
-			drawing.Add(new Drawn { kind = kind, name = name, rect = new Rect(r.x * s.x + t.x, r.y * s.y + t.y, r.width * s.x, r.height * s.y) });
+			Rect onScreen = new Rect(r.x * s.x + t.x, r.y * s.y + t.y, r.width * s.x, r.height * s.y);
+			drawing.Add(new Drawn { kind = kind, name = name, rect = onScreen });
+			return onScreen;
 		}
 
 		public static bool Button(Rect position, string text) { return Button(position, text, null); }
 
 		public static bool Button(Rect position, string text, GUIStyle style)
 		{
-			Draw("button", string.IsNullOrEmpty(text) && style != null ? style.name : text, position);
-			if (EngineHost.Click == null) return false;
-			Vector2 c = EngineHost.Click.Value;
-			Vector3 t = matrix.translation, s = matrix.scale;
-			if (!position.Contains(new Vector2((c.x - t.x) / s.x, (c.y - t.y) / s.y))) return false;
+			Rect onScreen = Draw("button", string.IsNullOrEmpty(text) && style != null ? style.name : text, position);
+			if (EngineHost.Click == null || !onScreen.Contains(EngineHost.Click.Value)) return false;
 			EngineHost.Click = null;
 			return true;
 		}
