@@ -58,7 +58,6 @@ public class RaceTests
 		Play.Touch("acc_btn", 560);
 		Assert.True(p.total_score > 0);
 		Assert.True(p.keep_above_hs > 0);
-		float x = p.transform.position.x;
 		Play.Touch("left_btn", 150);
 		Assert.True(p.transform.position.x < 29);
 		Play.Frames(10);
@@ -257,7 +256,7 @@ public class RaceTests
 	[Fact]
 	public void R11_EnginePitchGearSoundsAndMusic()
 	{
-		player_controls p = Play.Race();
+		Play.Race();
 		Play.NoTraffic();
 		Assert.Equal(1, Play.Logged("sound: clip1"));
 		Play.Hold(KeyCode.UpArrow, 300);
