@@ -430,19 +430,19 @@ public class InGameGUI : MonoBehaviour {
 		{
 			PlayerPrefs.SetInt("ach_1",1);
 			PlayerPrefs.SetInt("ach_unlocked_1",1);
-			ads_obj.SendMessage("unlock_ach",1);
+			if(ads_obj) ads_obj.SendMessage("unlock_ach",1);
 		}
 		if(PlayerPrefs.GetInt("ach_2",0)==0 && distance_travelled>=100)
 		{
 			PlayerPrefs.SetInt("ach_2",1);
 			PlayerPrefs.SetInt("ach_unlocked_2",1);
-			ads_obj.SendMessage("unlock_ach",2);
+			if(ads_obj) ads_obj.SendMessage("unlock_ach",2);
 		}
 		if(PlayerPrefs.GetInt("ach_3",0)==0 && distance_travelled>=200)
 		{
 			PlayerPrefs.SetInt("ach_3",1);
 			PlayerPrefs.SetInt("ach_unlocked_3",1);
-			ads_obj.SendMessage("unlock_ach",3);
+			if(ads_obj) ads_obj.SendMessage("unlock_ach",3);
 		}
 	}
 	
@@ -452,19 +452,19 @@ public class InGameGUI : MonoBehaviour {
 		{
 			PlayerPrefs.SetInt("ach_4",1);
 			PlayerPrefs.SetInt("ach_unlocked_4",1);
-			ads_obj.SendMessage("unlock_ach",4);
+			if(ads_obj) ads_obj.SendMessage("unlock_ach",4);
 		}
 		if(PlayerPrefs.GetInt("ach_5")==0 && score>=75000)
 		{
 			PlayerPrefs.SetInt("ach_5",1);
 			PlayerPrefs.SetInt("ach_unlocked_5",1);
-			ads_obj.SendMessage("unlock_ach",5);
+			if(ads_obj) ads_obj.SendMessage("unlock_ach",5);
 		}
 		if(PlayerPrefs.GetInt("ach_6")==0 && score>=150000)
 		{
 			PlayerPrefs.SetInt("ach_6",1);
 			PlayerPrefs.SetInt("ach_unlocked_6",1);
-			ads_obj.SendMessage("unlock_ach",6);
+			if(ads_obj) ads_obj.SendMessage("unlock_ach",6);
 		}
 	}
 	
@@ -474,19 +474,19 @@ public class InGameGUI : MonoBehaviour {
 		{
 			PlayerPrefs.SetInt("ach_7",1);
 			PlayerPrefs.SetInt("ach_unlocked_7",1);
-			ads_obj.SendMessage("unlock_ach",7);
+			if(ads_obj) ads_obj.SendMessage("unlock_ach",7);
 		}
 		if(PlayerPrefs.GetInt("ach_8")==0 && close_overtakes>=25)
 		{
 			PlayerPrefs.SetInt("ach_8",1);
 			PlayerPrefs.SetInt("ach_unlocked_8",1);
-			ads_obj.SendMessage("unlock_ach",8);
+			if(ads_obj) ads_obj.SendMessage("unlock_ach",8);
 		}
 		if(PlayerPrefs.GetInt("ach_9")==0 && close_overtakes>=50)
 		{
 			PlayerPrefs.SetInt("ach_9",1);
 			PlayerPrefs.SetInt("ach_unlocked_9",1);
-			ads_obj.SendMessage("unlock_ach",9);
+			if(ads_obj) ads_obj.SendMessage("unlock_ach",9);
 		}
 	}
 	
@@ -496,19 +496,19 @@ public class InGameGUI : MonoBehaviour {
 		{
 			PlayerPrefs.SetInt("ach_10",1);
 			PlayerPrefs.SetInt("ach_unlocked_10",1);
-			ads_obj.SendMessage("unlock_ach",10);
+			if(ads_obj) ads_obj.SendMessage("unlock_ach",10);
 		}
 		if(PlayerPrefs.GetInt("ach_11")==0 && car_destroyed>=10)
 		{
 			PlayerPrefs.SetInt("ach_11",1);
 			PlayerPrefs.SetInt("ach_unlocked_11",1);
-			ads_obj.SendMessage("unlock_ach",11);
+			if(ads_obj) ads_obj.SendMessage("unlock_ach",11);
 		}
 		if(PlayerPrefs.GetInt("ach_12")==0 && car_destroyed>=15)
 		{
 			PlayerPrefs.SetInt("ach_12",1);
 			PlayerPrefs.SetInt("ach_unlocked_12",1);
-			ads_obj.SendMessage("unlock_ach",12);
+			if(ads_obj) ads_obj.SendMessage("unlock_ach",12);
 		}
 	}
 }
