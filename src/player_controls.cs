@@ -594,7 +594,7 @@ public class player_controls : MonoBehaviour {
 	void OnCollisionEnter (Collision col)
     {
 		
-		if (col.collider.CompareTag ("AI_car"))
+		if (col.collider.CompareTag ("AI_car") && !bike_hit_animation)
         {
 			// Below combo_speed, a hit only slows the car to 12 and blinks it for a second. At or
 			// above it, the die animation starts and the run ends when it finishes.
