@@ -378,10 +378,12 @@ public class player_controls : MonoBehaviour {
         if (is_left == false)
         {
             left_threshold = 0;
+            left_turn_value = 0;
         }
         if (is_right == false)
         {
             right_threshold = 0;
+            right_turn_value = 0;
         }
 
         if (player_speed < max_player_speed && flag_collided == false)
