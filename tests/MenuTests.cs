@@ -7,7 +7,7 @@ public class MenuTests
 	main_menu_car Menu() { return Play.Get<main_menu_car>("Main Camera"); }
 
 	[Fact]
-	public void M1_StartShowsAdsAndSavesControlMode()
+	public void StartShowsAdsAndSavesControlMode()
 	{
 		Play.Start("main_menu2");
 		Assert.Equal(1, Play.Logged("banner shown"));
@@ -20,7 +20,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void M2_PlayOpensTracksWithInterstitial()
+	public void PlayOpensTracksWithInterstitial()
 	{
 		Play.Start("main_menu2");
 		Play.Click("play_btn");
@@ -30,7 +30,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void M3_NightTrackIsBoughtThenOpensModes()
+	public void NightTrackIsBoughtThenOpensModes()
 	{
 		Play.Start("main_menu2");
 		PlayerPrefs.SetInt("user_cash", 2000);
@@ -54,7 +54,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void M4_ModeSetsGameModeAndLoadsCarSelection()
+	public void ModeSetsGameModeAndLoadsCarSelection()
 	{
 		foreach (int mode in new[] { 1, 2 })
 		{
@@ -68,7 +68,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void M5_MuteButtonsSaveAndSilenceTheRace()
+	public void MuteButtonsSaveAndSilenceTheRace()
 	{
 		Play.Start("main_menu2");
 		main_menu_car menu = Menu();
@@ -96,7 +96,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void M6_SettingsCycleControlMode()
+	public void SettingsCycleControlMode()
 	{
 		Play.Start("main_menu2");
 		Play.Click("settings");
@@ -112,7 +112,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void M7_QuitDialog()
+	public void QuitDialog()
 	{
 		Play.Start("main_menu2");
 		Play.Click("quit_btn");
@@ -124,7 +124,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void M8_InfoClosesOnBackOrEscape()
+	public void InfoClosesOnBackOrEscape()
 	{
 		Play.Start("main_menu2");
 		Play.Click("info_btn");
@@ -137,7 +137,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void M9_LeaderboardWhenSignedInElseSignIn()
+	public void LeaderboardWhenSignedInElseSignIn()
 	{
 		Play.Start("main_menu2");
 		Play.Click("leaderboard");
@@ -150,7 +150,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void M10_AchievementsReportedAgainThenShown()
+	public void AchievementsReportedAgainThenShown()
 	{
 		Play.Start("main_menu2");
 		PlayerPrefs.SetInt("ach_unlocked_4", 1);
@@ -163,7 +163,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void M11_MoreGamesAndRateOpenAddresses()
+	public void MoreGamesAndRateOpenAddresses()
 	{
 		Play.Start("main_menu2");
 		Play.Click("game_btn");
@@ -172,7 +172,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void O1_OldMenuSetsModeAndLoadsLevel()
+	public void OldMenuSetsModeAndLoadsLevel()
 	{
 		Play.Start("main_menu");
 		Play.Click("2 Way");
@@ -181,7 +181,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void O2_OldDesertChoiceReachesTheRace()
+	public void OldDesertChoiceReachesTheRace()
 	{
 		Play.Start("location_selection");
 		Play.Click("Play");

@@ -5,7 +5,7 @@ using Xunit;
 public class RaceTests
 {
 	[Fact]
-	public void R1_TrackCarAndControlsSetUp()
+	public void TrackCarAndControlsSetUp()
 	{
 		Play.Race(track: 3, car: 4, controls: 2);
 		Assert.True(Play.Obj("location7").activeSelf && Play.Obj("location9").activeSelf && !Play.Obj("location1").activeSelf);
@@ -22,7 +22,7 @@ public class RaceTests
 	}
 
 	[Fact]
-	public void R2_KeysDriveSteerAndScrapeTheEdge()
+	public void KeysDriveSteerAndScrapeTheEdge()
 	{
 		player_controls p = Play.Race();
 		Play.NoTraffic();
@@ -51,7 +51,7 @@ public class RaceTests
 	}
 
 	[Fact]
-	public void R2_TouchButtonsScoreSteerAndCount()
+	public void TouchButtonsScoreSteerAndCount()
 	{
 		player_controls p = Play.Race(mode: 2, controls: 2);
 		Play.NoTraffic();
@@ -65,7 +65,7 @@ public class RaceTests
 	}
 
 	[Fact]
-	public void R3_TrafficWavesDriveAndLeave()
+	public void TrafficWavesDriveAndLeave()
 	{
 		player_controls p = Play.Race(mode: 2);
 		Assert.True(Play.Get<enemy_spawner_reverse>("car_AI_controller").enabled);
@@ -85,7 +85,7 @@ public class RaceTests
 	}
 
 	[Fact]
-	public void R3_CarsSlowChangeLaneAndMeet()
+	public void CarsSlowChangeLaneAndMeet()
 	{
 		Play.Race();
 		Play.NoTraffic();
@@ -101,7 +101,7 @@ public class RaceTests
 	}
 
 	[Fact]
-	public void R4_RoadTriggerMovesTheNextPieceAhead()
+	public void RoadTriggerMovesTheNextPieceAhead()
 	{
 		player_controls p = Play.Race();
 		Play.NoTraffic();
@@ -115,7 +115,7 @@ public class RaceTests
 	}
 
 	[Fact]
-	public void R5_CloseCallsComboAndSkids()
+	public void CloseCallsComboAndSkids()
 	{
 		player_controls p = Play.Race();
 		Play.NoTraffic();
@@ -131,7 +131,7 @@ public class RaceTests
 	}
 
 	[Fact]
-	public void R6_MissileDestroysACarThenCoolsDown()
+	public void MissileDestroysACarThenCoolsDown()
 	{
 		player_controls p = Play.Race();
 		Play.NoTraffic();
@@ -154,7 +154,7 @@ public class RaceTests
 	}
 
 	[Fact]
-	public void R6_CooldownTakesTenSecondsOfGameTime()
+	public void CooldownTakesTenSecondsOfGameTime()
 	{
 		player_controls p = Play.Race();
 		Play.NoTraffic();
@@ -168,7 +168,7 @@ public class RaceTests
 	}
 
 	[Fact]
-	public void R7_SlowHitPushesAsideFastHitEndsTheGame()
+	public void SlowHitPushesAsideFastHitEndsTheGame()
 	{
 		player_controls p = Play.Race();
 		Play.NoTraffic();
@@ -194,7 +194,7 @@ public class RaceTests
 	}
 
 	[Fact]
-	public void R8_HudShowsSpeedDistanceScoreAndMissiles()
+	public void HudShowsSpeedDistanceScoreAndMissiles()
 	{
 		Play.Race();
 		PlayerPrefs.SetInt("highest_score", 1234);
@@ -214,7 +214,7 @@ public class RaceTests
 	}
 
 	[Fact]
-	public void R9_PauseResumeRestartMenu()
+	public void PauseResumeRestartMenu()
 	{
 		Play.Race();
 		Play.Click("pauseBtn");
@@ -235,7 +235,7 @@ public class RaceTests
 	}
 
 	[Fact]
-	public void R10_GameEndPaysSavesAndReports()
+	public void GameEndPaysSavesAndReports()
 	{
 		player_controls p = Play.Race();
 		Play.NoTraffic();
@@ -254,7 +254,7 @@ public class RaceTests
 	}
 
 	[Fact]
-	public void R11_EnginePitchGearSoundsAndMusic()
+	public void EnginePitchGearSoundsAndMusic()
 	{
 		Play.Race();
 		Play.NoTraffic();
@@ -268,7 +268,7 @@ public class RaceTests
 	}
 
 	[Fact]
-	public void R12_Effects()
+	public void Effects()
 	{
 		player_controls p = Play.Race();
 		Play.NoTraffic();

@@ -5,7 +5,7 @@ using Xunit;
 public class ShopTests
 {
 	[Fact]
-	public void C1_BrowseCarsWrapsAndRiderFollows()
+	public void BrowseCarsWrapsAndRiderFollows()
 	{
 		Play.Start("car_selection");
 		Play.Click("prev_btn");
@@ -20,7 +20,7 @@ public class ShopTests
 	}
 
 	[Fact]
-	public void C2_LockedCarIsBoughtThenRaced()
+	public void LockedCarIsBoughtThenRaced()
 	{
 		Play.Start("car_selection");
 		PlayerPrefs.SetInt("user_cash", 1000);
@@ -40,7 +40,7 @@ public class ShopTests
 	}
 
 	[Fact]
-	public void C3_BackToMenuAndInterstitialAtStart()
+	public void BackToMenuAndInterstitialAtStart()
 	{
 		Play.Start("car_selection");
 		Assert.Equal(1, Play.Logged("interstitial shown"));
@@ -53,7 +53,7 @@ public class ShopTests
 public class AdTests
 {
 	[Fact]
-	public void A1_BannerShownAndHiddenInterstitialReloaded()
+	public void BannerShownAndHiddenInterstitialReloaded()
 	{
 		Play.Start("main_menu2");
 		Play.Click("play_btn");
@@ -67,7 +67,7 @@ public class AdTests
 	}
 
 	[Fact]
-	public void A2_PlayGamesReportsScoresAndAchievements()
+	public void PlayGamesReportsScoresAndAchievements()
 	{
 		Play.Start("main_menu2");
 		Assert.Same(PlayGamesPlatform.Instance, Social.Active);
