@@ -31,7 +31,6 @@ public class leaderboard_implementation : MonoBehaviour {
 		});
 	}
 	
-	static System.Action<bool> fc;
 	public void submit_scores(int score) {
 		Social.ReportScore(score,"LEADERBOARD_ID_PLACEHOLDER",(bool success) => {
 			if(success) {
@@ -56,7 +55,6 @@ public class leaderboard_implementation : MonoBehaviour {
 		Social.ShowAchievementsUI();
 	}
 	
-	static System.Action<bool> fd;
 	public void unlock_ach(int no) {
 		Social.ReportProgress(achievments[no],100,(bool success) => {
 			if(success) {
