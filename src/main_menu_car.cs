@@ -310,7 +310,7 @@ float r_W = Screen.width / native_width;
 		}
 		if(is_location)
 		{
-			GUI.DrawTexture(new Rect(0,0,1280,800),location_sel_bg);
+			GUI.DrawTexture(new Rect(0,0,native_width,native_height),location_sel_bg);
 			
 			
 			if(GUI.Button(backR,"",back))
@@ -391,7 +391,7 @@ float r_W = Screen.width / native_width;
 			
 		if(is_game_mode)
 		{
-			GUI.DrawTexture(new Rect(0,0,1280,800),location_sel_bg);
+			GUI.DrawTexture(new Rect(0,0,native_width,native_height),location_sel_bg);
 			if(GUI.Button(backR,"",back))
 			{				
 				is_location=true;
@@ -445,7 +445,7 @@ float r_W = Screen.width / native_width;
 						PlayerPrefs.SetInt("control_modes",control_mode_index);
 			}
 			
-			GUI.Label(control_mode, control_modes[control_mode_index] as Texture);
+			GUI.Label(control_mode, control_modes[control_mode_index]);
 			
 		}
 		if(is_quit)
@@ -464,7 +464,7 @@ float r_W = Screen.width / native_width;
 		}
 		if(is_info)
 		{
-			GUI.DrawTexture(new Rect(0,0,1280,800),info);
+			GUI.DrawTexture(new Rect(0,0,native_width,native_height),info);
 			if(GUI.Button(backR,"",back))
 			{				
 				is_info=false;					
