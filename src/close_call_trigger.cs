@@ -14,13 +14,13 @@ public class close_call_trigger : MonoBehaviour {
 	int temp_close_calls;
 	public Transform instantiate_pt;
 	public GameObject text_prefab;
-	bool flag;
+	bool skidmarks_shown;
 	
 	void Start () {
 		player_script = GameObject.FindGameObjectWithTag("Player").GetComponent("player_controls") as player_controls;
 		flag_combo  = false;
 		score = 0;
-		flag = true;
+		skidmarks_shown = true;
 	}
 	void Update() {
 		if (flag_combo && player_script.player_speed <= speed_threhold) {
@@ -30,15 +30,15 @@ public class close_call_trigger : MonoBehaviour {
 		
 		if (skid_handler) {
 			if (player_script.brake_skidmarks) {
-				if (!flag) {
+				if (!skidmarks_shown) {
 					left_skidmark.SetActive(true);
 					right_skidmark.SetActive(true);
-					flag = true;
+					skidmarks_shown = true;
 					Camera.main.SendMessage("play_brake_sound");
 				}
 			} else {
-				if (flag) {
-					flag = false;
+				if (skidmarks_shown) {
+					skidmarks_shown = false;
 					left_skidmark.SetActive(false);
 					right_skidmark.SetActive(false);
 				}

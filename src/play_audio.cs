@@ -19,7 +19,7 @@ public class play_audio : MonoBehaviour
 	
 	Transform player;
 	
-	bool flag;
+	bool restoring_time_scale;
 	
 	public float speed_frames=0.5f;
 	
@@ -36,13 +36,13 @@ public class play_audio : MonoBehaviour
 		
 		// After an explosion, time scale eases back to 1 at 0.5 per second. Time.deltaTime is
 		// scaled time, so the recovery runs slower while time is slowed.
-		if(flag)
+		if(restoring_time_scale)
 		{
 			Time.timeScale=Mathf.MoveTowards(Time.timeScale,1,0.5f*Time.deltaTime);			
 			// MoveTowards lands exactly on 1, so this equality check does end the recovery.
 			if(Time.timeScale==1)
 			{
-				flag=false;
+				restoring_time_scale=false;
 			}
 		}		
 	}
@@ -109,13 +109,13 @@ public class play_audio : MonoBehaviour
 	public void make_explosion(Vector3 car_pos)
 	{
 		Instantiate(destroy_explosion,car_pos,Quaternion.identity);
-		flag=true;
+		restoring_time_scale=true;
 	}
 	
 	IEnumerator make_normal()
 	{
 		yield return new WaitForSeconds(0.2f);
-		flag=true;
+		restoring_time_scale=true;
 	}
 	
 	

@@ -10,7 +10,7 @@ public class rocket : MonoBehaviour {
 	public static bool rocket_exist;
 	Transform player_trans;
 	Vector3 target;
-	bool flag;
+	bool time_up;
 	
 	void Awake()
     {
@@ -35,7 +35,7 @@ public class rocket : MonoBehaviour {
 			rocket_exist = false;
 			Destroy (gameObject);
 		}
-		if (flag)
+		if (time_up)
         {
 			rocket_exist = false;
 			Destroy (gameObject);
@@ -59,6 +59,6 @@ public class rocket : MonoBehaviour {
 	IEnumerator count_time ()
     {
 		yield return new WaitForSeconds (1.5f);
-		flag = true;
+		time_up = true;
 	}
 }
