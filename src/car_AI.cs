@@ -139,12 +139,12 @@ public class car_AI : MonoBehaviour {
 		}
 	}
 	
-	public void make_enable(int lane_is) {
+	public void make_enable(int lane) {
 		rigidbody.isKinematic = false;
 		is_active = true;
 		speed =  Random.Range(5f,22f);
 		last_speed = speed;
-		mine_lane_no = lane_is;
+		mine_lane_no = lane;
 	}
 	
 	public void make_disable() {
@@ -209,8 +209,8 @@ public class car_AI : MonoBehaviour {
 	}
 	
 	public void give_me_path() {
-		int no = Random.Range(0,2);
-		if (no == 0) {
+		int side = Random.Range(0,2);
+		if (side == 0) {
 			rigidbody.AddForce(Vector3.right*3);
 		} else {
 			rigidbody.AddForce(Vector3.left*3);			

@@ -49,8 +49,8 @@ public class close_call_trigger : MonoBehaviour {
 	void OnTriggerEnter(Collider other) {
 		
 		if(other.CompareTag("AI_car") && player_script.player_speed >= speed_threhold) {
-			GameObject temp = Instantiate(text_prefab,instantiate_pt.position,Quaternion.identity) as GameObject;
-			TextMesh temp_script = temp.GetComponent("TextMesh") as TextMesh;
+			GameObject score_text = Instantiate(text_prefab,instantiate_pt.position,Quaternion.identity) as GameObject;
+			TextMesh score_text_mesh = score_text.GetComponent("TextMesh") as TextMesh;
 			if (!flag_combo) {
 				flag_combo = true;
 				score =100;
@@ -64,8 +64,8 @@ public class close_call_trigger : MonoBehaviour {
 				player_script.show_close_calls = temp_close_calls;
 			}
 			player_script.total_score += score;
-			temp_script.text = "+"+score.ToString();
-			temp.transform.parent = this.gameObject.transform;
+			score_text_mesh.text = "+"+score.ToString();
+			score_text.transform.parent = this.gameObject.transform;
 			Camera.main.SendMessage("play_close_call_sound");
 		}
 	}

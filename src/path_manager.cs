@@ -35,14 +35,14 @@ public class path_manager : MonoBehaviour {
 		{			
 			// Moves the next road piece in the ring to the end marker of the current one, wrapping
 			// around. With 3 paths the order is 0→1→2→0.
-			int temp=path_selected+1;
+			int next_piece=path_selected+1;
 			if(path_selected>=(paths.Length)-1)
 			{
-				temp=0;				
+				next_piece=0;				
 			}
 			
-			paths[temp].transform.position=new Vector3(30,0,next_path[path_selected].position.z);
-			path_selected=temp;
+			paths[next_piece].transform.position=new Vector3(30,0,next_path[path_selected].position.z);
+			path_selected=next_piece;
 			flag_working=false;
 			
 			// Night starts at 10 pieces and the counter drops to -12. After 11 more pieces it

@@ -104,7 +104,7 @@ public class player_controls : MonoBehaviour {
     [HideInInspector] public bool right_skidmarks;
     int car_using;
 
-    float temp_y;
+    float body_pitch;
 	
 	void Awake () {
 		// Statics outlive a scene reload, so the rocket flag and time scale are reset here.
@@ -440,8 +440,8 @@ public class player_controls : MonoBehaviour {
                 // Per-frame easing: accelerating moves 1/375 of the gap toward max speed, braking
                 // 0.024 of the gap toward 7, coasting 1/6250 of the gap toward 7.
                 player_speed = Mathf.Lerp (player_speed,max_player_speed, speed_factor / 3f);
-                temp_y = Mathf.Lerp(temp_y, -3, 0.03f);
-                child_trans.eulerAngles = new Vector3(temp_y, child_trans.eulerAngles.y, child_trans.eulerAngles.z);
+                body_pitch = Mathf.Lerp(body_pitch, -3, 0.03f);
+                child_trans.eulerAngles = new Vector3(body_pitch, child_trans.eulerAngles.y, child_trans.eulerAngles.z);
 
             }
 			
@@ -453,15 +453,15 @@ public class player_controls : MonoBehaviour {
                     brake_skidmarks = true;
                 }
                 player_speed = Mathf.Lerp (player_speed,7, speed_factor * 3f);
-                temp_y = Mathf.Lerp(temp_y, 3, 0.08f);
-                child_trans.eulerAngles = new Vector3(temp_y, child_trans.eulerAngles.y, child_trans.eulerAngles.z);
+                body_pitch = Mathf.Lerp(body_pitch, 3, 0.08f);
+                child_trans.eulerAngles = new Vector3(body_pitch, child_trans.eulerAngles.y, child_trans.eulerAngles.z);
             }
 
             if (acc_pressed == false  && break_pressed == false)
             {
                 player_speed = Mathf.Lerp(player_speed, 7, speed_factor / 50f);
-                temp_y = Mathf.Lerp(temp_y, 0, 0.08f);
-                child_trans.eulerAngles = new Vector3(temp_y, child_trans.eulerAngles.y, child_trans.eulerAngles.z);
+                body_pitch = Mathf.Lerp(body_pitch, 0, 0.08f);
+                child_trans.eulerAngles = new Vector3(body_pitch, child_trans.eulerAngles.y, child_trans.eulerAngles.z);
 
             }
 			
